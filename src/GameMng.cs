@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MyLibrary;
-using MyLibrary.MyDataType;
+using static MyLibrary.MyDataType;
 using MyNgui;
 using MyLibrary_CSVLoad;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MyLibrary.MyDataType;
+using static MyLibrary.MyDataType;
 using MyLibrary_CSVLoad;
 
 public class GamePropertyMng : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MyLibrary;
-using MyLibrary.SaveTool;
 
 public class Money : MonoBehaviour
 {

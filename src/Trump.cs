@@ -1,5 +1,5 @@
 using UnityEngine;
-using MyLibrary.MyDataType;
+using static MyLibrary.MyDataType;
 
 public class Trump : MonoBehaviour
 {
