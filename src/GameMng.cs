@@ -2380,6 +2380,9 @@ public class GameMng : GamePropertyMng
 
 			S_Help.goContents	= S_Help.goObj.transform.FindChild( "Contents" ).gameObject;
 			S_Help.uisContents	= S_Help.goContents.GetComponent< UISprite >();
+			S_Help.goNext		= S_Help.goObj.transform.FindChild( "Next" ).gameObject;
+			S_Help.bmNext		= S_Help.goNext.GetComponent< BtnMng >();
+			S_Help.twsNext		= S_Help.goNext.GetComponent< TweenScale >();
 
 			//途中でゲーム起動したとき
 			if ( gcPP.iHelpState2 == 0 && gcPP.iHelpState == 1 ) {
@@ -2417,6 +2420,9 @@ public class GameMng : GamePropertyMng
 
 			S_Setting.goObjSetting			= S_Setting.goObj.transform.FindChild( "SettingContents" ).gameObject;
 			S_Setting.goObjSettingSound		= S_Setting.goObjSetting.transform.FindChild( "SoundOnOff" ).gameObject;
+			S_Setting.goObjSettingStaff		= S_Setting.goObjSetting.transform.FindChild( "SettingStaff" ).gameObject;
+			S_Setting.goObjStaff			= S_Setting.goObj.transform.FindChild( "Staff" ).gameObject;
+			S_Setting.goObjStaffBack		= S_Setting.goObjStaff.transform.FindChild( "StaffBack" ).gameObject;
 
 			if ( gcPP.iAudioSetting == 1 ) {
 				S_Setting.goObjSettingSound.GetComponent< UISprite >().spriteName = "sound_on";

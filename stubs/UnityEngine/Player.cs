@@ -154,7 +154,7 @@ namespace UnityEngine
 		}
 		internal static void StopCoroutines(MonoBehaviour mb, Func<Coroutine, bool> which)
 		{
-			foreach (var c in routines.Where(c => (mb == null || c.owner == mb) && which(c))) c.done = true;
+			foreach (var c in routines.Where(c => (mb is null || ReferenceEquals(c.owner, mb)) && which(c))) c.done = true;
 		}
 		internal static void Invoke(MonoBehaviour mb, string name, float time)
 		{
