@@ -261,7 +261,9 @@ namespace UnityEngine
 		}
 
 		// ---- the player's own calls ----
-		public static void Step(float dt)
+		// One frame of dt: new scripts start, scripts update, the frame's input (a tap) arrives as NGUI
+		// sends it after them, then Invoke, coroutines and Destroy come due.
+		public static void Step(float dt, Action input = null)
 		{
 			frame++;
 			Time.deltaTime = dt;
@@ -270,6 +272,7 @@ namespace UnityEngine
 				foreach (var mb in pending) { mb.started = true; Message(mb, "Start"); }
 			foreach (var mb in Behaviours())
 				if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Message(mb, "Update");
+			input?.Invoke();
 			foreach (var inv in invokes.Where(i => i.at <= Time.time + 1e-6).ToList())
 			{
 				invokes.Remove(inv);
@@ -293,16 +296,15 @@ namespace UnityEngine
 			for (int i = 0, n = (int)Math.Round(seconds * 30); i < n; i++) Step(1f / 30f);
 		}
 
-		// Sends OnClick to the active object of that name or path that has an enabled BoxCollider;
-		// returns why not, or null when it was sent.
+		// Sends OnClick to the active object of that name or path that has an enabled BoxCollider, and
+		// the frame runs on; returns why not, or null when it was sent.
 		public static string Tap(string path)
 		{
 			var found = Objects().Where(g => g.activeInHierarchy && (PathOf(g) == path || PathOf(g).EndsWith("/" + path))).ToList();
 			if (found.Count == 0) return "no active object '" + path + "'";
 			var go = found.LastOrDefault(g => g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled);
 			if (go == null) return "'" + path + "' has no enabled BoxCollider";
-			SendMessage(go, "OnClick", null, false);
-			FlushDestroys();
+			Step(1f / 30f, () => SendMessage(go, "OnClick", null, false));
 			return null;
 		}
 		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused, true); FlushDestroys(); }
