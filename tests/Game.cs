@@ -13,14 +13,26 @@ public static class Game
 
 	public static void Start(string prefs = "", int width = 640, int height = 1136)
 	{
-		Player.Reset();
-		Log = new List<string>();
-		Player.Output = s => Log.Add(s);
 		PlayerPrefs.Load(null);
 		foreach (var kv in prefs.Split(';').Where(s => s.Contains('=')))
 			PlayerPrefs.SetString(kv.Split('=')[0], kv.Split('=')[1]);
 		Screen.width = width;
 		Screen.height = height;
+		Boot();
+	}
+
+	// Quits and starts again on the prefs as they were saved.
+	public static void Relaunch()
+	{
+		Player.Quit();
+		Boot();
+	}
+
+	static void Boot()
+	{
+		Player.Reset();
+		Log = new List<string>();
+		Player.Output = s => Log.Add(s);
 		MyNgui.Scalable.fScalableDiffPos = 0;
 		UnityEngine.Random.InitState(7);
 		Host.Scene.Build();

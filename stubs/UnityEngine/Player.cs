@@ -261,15 +261,15 @@ namespace UnityEngine
 		}
 
 		// ---- the player's own calls ----
-		// One frame of dt: new scripts start, scripts update, the frame's input (a tap) arrives as NGUI
+		// One frame of dt: the scripts that came to life before it start, scripts update, the frame's input (a tap) arrives as NGUI
 		// sends it after them, then Invoke, coroutines and Destroy come due.
 		public static void Step(float dt, Action input = null)
 		{
 			frame++;
 			Time.deltaTime = dt;
 			Time.time += dt;
-			for (var pending = Starts(); pending.Count > 0; pending = Starts())
-				foreach (var mb in pending) { mb.started = true; Message(mb, "Start"); }
+			foreach (var mb in Behaviours().Where(mb => !mb.started && mb.enabled && mb.gameObject.activeInHierarchy).ToList())
+				if (!mb.destroyed && !mb.started) { mb.started = true; Message(mb, "Start"); }
 			foreach (var mb in Behaviours())
 				if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Message(mb, "Update");
 			input?.Invoke();
@@ -286,10 +286,6 @@ namespace UnityEngine
 			}
 			routines.RemoveAll(c => c.done);
 			FlushDestroys();
-		}
-		static List<MonoBehaviour> Starts()
-		{
-			return Behaviours().Where(mb => !mb.started && mb.enabled && mb.gameObject.activeInHierarchy).ToList();
 		}
 		public static void Wait(float seconds)
 		{
