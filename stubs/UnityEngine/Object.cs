@@ -107,10 +107,9 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string name;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator it;
 		internal double wakeAt;
 		internal long wakeFrame;
-		internal Coroutine waitFor;
 		internal bool done;
 	}
 
@@ -129,8 +128,6 @@ namespace UnityEngine
 			return Player.StartCoroutine(this, it, methodName);
 		}
 		public void StopCoroutine(string methodName) { Player.StopCoroutines(this, c => c.name == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Player.StopCoroutines(this, c => c.stack.Contains(routine)); }
-		public void StopAllCoroutines() { Player.StopCoroutines(this, c => true); }
 		public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
 	}
 

@@ -125,32 +125,20 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, name = name };
-			c.stack.Push(it);
+			var c = new Coroutine { owner = mb, name = name, it = it };
 			routines.Add(c);
 			Advance(c);
 			return c;
 		}
+		// Runs the body up to its next yield: WaitForSeconds waits in game time, anything else a frame.
 		static void Advance(Coroutine c)
 		{
-			while (c.stack.Count > 0)
-			{
-				var it = c.stack.Peek();
-				bool more;
-				try { more = it.MoveNext(); }
-				catch (Exception e) { Throw(e); c.done = true; return; }
-				if (c.done) return;
-				if (!more) { c.stack.Pop(); continue; }
-				var y = it.Current;
-				c.wakeFrame = frame + 1;
-				c.wakeAt = Time.time;
-				c.waitFor = null;
-				if (y is WaitForSeconds w) c.wakeAt = Time.time + w.seconds;
-				else if (y is Coroutine inner) c.waitFor = inner;
-				else if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				return;
-			}
-			c.done = true;
+			bool more;
+			try { more = c.it.MoveNext(); }
+			catch (Exception e) { Throw(e); more = false; }
+			if (!more) { c.done = true; return; }
+			c.wakeFrame = frame + 1;
+			c.wakeAt = Time.time + (c.it.Current is WaitForSeconds w ? w.seconds : 0f);
 		}
 		internal static void StopCoroutines(MonoBehaviour mb, Func<Coroutine, bool> which)
 		{
@@ -281,7 +269,7 @@ namespace UnityEngine
 			foreach (var c in routines.ToList())
 			{
 				if (c.done || c.owner.destroyed) { c.done = true; continue; }
-				if (frame < c.wakeFrame || Time.time + 1e-6 < c.wakeAt || (c.waitFor != null && !c.waitFor.done)) continue;
+				if (frame < c.wakeFrame || Time.time + 1e-6 < c.wakeAt) continue;
 				Advance(c);
 			}
 			routines.RemoveAll(c => c.done);
