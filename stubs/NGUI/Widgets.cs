@@ -34,18 +34,11 @@ public class UIRoot : MonoBehaviour
 	public int maximumHeight = 1536;
 }
 
-// Steps through frames of the sprite's animation; frame names are not known here, so it only counts.
+// Nothing is drawn, so there are no frames to step: it holds its speed and can be reset.
 public class UISpriteAnimation : MonoBehaviour
 {
 	public int framesPerSecond = 30;
-	public int frame;
-	float delta;
-	public void Reset() { frame = 0; delta = 0; }
-	void Update()
-	{
-		delta += Time.deltaTime;
-		if (framesPerSecond > 0 && delta >= 1f / framesPerSecond) { delta = 0; frame++; }
-	}
+	public void Reset() { }
 }
 
 // Shows its label's text at once and runs onFinished when it has been shown.

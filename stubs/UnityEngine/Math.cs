@@ -66,7 +66,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		// Rounds half to even, as Unity's does.
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	}
