@@ -817,6 +817,7 @@ public class GameMng : GamePropertyMng
 		//Lv1始まり用（仮）
 		if ( gcPP.iNowlv == 1 && gcPP.iNowExp == 0 && gcPP.getPPFoodAppearNum( 1 ) <= 0 ) {
 			gcPP.setPPAddMoneyPlus( 200 );
+			updateMoneytext();
 		}
 	}
 
@@ -2387,6 +2388,7 @@ public class GameMng : GamePropertyMng
 			//途中でゲーム起動したとき
 			if ( gcPP.iHelpState2 == 0 && gcPP.iHelpState == 1 ) {
 				S_Help.uisContents.spriteName = "help2";
+				S_Help.bmNext.strArrArg = new string[] { "2" };
 				gcPP.setPPHelp2State();
 			} else {
 				goNextRoomBtn.SetActive( true );

@@ -59,12 +59,9 @@ public class Story : MonoBehaviour
         bm.strFuncName ="closeStoryItemPopUp";
 
         // ギャラリーから読みに来た時
-        if (goClose.GetComponent<BtnMng>().strArrArg.Length == 2)
+        if (goClose.GetComponent<BtnMng>().strArrArg.Length >= 2)
         {
-            bm.strArrArg = new string[]{
-                "Story",
-                "GalleryStoryClose"
-            };
+            bm.strArrArg = goClose.GetComponent<BtnMng>().strArrArg;
         }
         // ゲーム中に読んでいる時
         else

@@ -22,6 +22,7 @@ public class OpeningTests
 		Assert.Equal("Level 1 line 1", Text("PopUPText/textLabel"));
 		Assert.NotNull(Obj("Panel3").transform.Find("Btn_NextRoom/tutorialArrow1(Clone)"));
 		Assert.Equal(200, PlayerPrefs.GetInt("Money"));
+		Assert.Equal("200", Text("MoneyTxt"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Opening"));
 		Assert.Contains("Ads: banner 1 shown", Log);
 		Wait(1f);
@@ -68,6 +69,9 @@ public class OpeningTests
 		Wait(1f);
 		Assert.Equal("help2", Sprite("Help(Clone)/Contents"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Help2"));
+		Tap("Help(Clone)/Next");
+		Wait(0.7f);
+		Assert.Equal("help3", Sprite("Help(Clone)/Contents"));
 		NoExceptions();
 	}
 }

@@ -78,8 +78,10 @@ public class PlayerTests
 		Wait(0.6f);
 		Tap("Shop(Clone)/Use");
 		var card = Obj("Trump1").transform;
-		Wait(16f);
-		Assert.True(card.localPosition.y < 650f);
+		float y = card.localPosition.y, x = card.localPosition.x;
+		bool fellAgain = false;
+		for (int i = 0; i < 60 && !fellAgain; i++) { Wait(0.5f); fellAgain = card.localPosition.y > y && x != card.localPosition.x; y = card.localPosition.y; }
+		Assert.True(fellAgain);
 		Tap("Btn_NextRoom");
 		var smog = Obj("Smog").transform;
 		float smogX = smog.localPosition.x;

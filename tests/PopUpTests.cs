@@ -67,6 +67,7 @@ public class PopUpTests
 		Assert.NotNull(Obj("GalleryIndex(Clone)/Chara"));
 		Assert.NotNull(Obj("GalleryIndex(Clone)/Ending"));
 		Tap("GalleryIndex(Clone)/Close");
+		Assert.Equal("BGM2", Bgm());
 		Assert.Null(Obj("GalleryIndex(Clone)"));
 		Assert.Null(Obj("PopUpBgGallery(Clone)"));
 		Assert.NotNull(Obj("Chara1(Clone)"));
@@ -76,14 +77,14 @@ public class PopUpTests
 	[Fact]
 	public void TheStoryGalleryPagesUnlocksAndReturnsToItsPageAfterAStory()
 	{
-		Start(Room1 + "NowLv=8;Lv5Ball3=1");
+		Start(Room1 + "NowLv=8;Lv5Ball3=1;Lv1Ball1=1");
 		Tap("Gallery");
 		Wait(0.6f);
 		Tap("GalleryIndex(Clone)/Story");
 		Wait(0.1f);
 		Assert.Equal("1/3", Text("PageLabel"));
 		Assert.False(Get<BoxCollider>("GalleryStory(Clone)/Left").enabled);
-		Assert.Equal("story_Lock", Sprite("Btn1-1"));
+		Assert.Equal("story_Lock", Sprite("Btn1-2"));
 		Tap("GalleryStory(Clone)/Right");
 		Assert.Equal("2/3", Text("PageLabel"));
 		Assert.Equal("story05_3", Sprite("Btn5-3"));
@@ -100,6 +101,14 @@ public class PopUpTests
 		Wait(0.1f);
 		Assert.Null(Obj("StoryLv05(Clone)"));
 		Assert.Equal("2/3", Text("PageLabel"));
+		Tap("GalleryStory(Clone)/Left");
+		Tap("Btn1-1");
+		for (int i = 1; i <= 4; i++) Tap("StoryLv01(Clone)/Next");
+		Assert.Equal("Button_No", Sprite("StoryLv01(Clone)/Next"));
+		Tap("StoryLv01(Clone)/Next");
+		Wait(0.1f);
+		Assert.Null(Obj("StoryLv01(Clone)"));
+		Assert.Equal("1/3", Text("PageLabel"));
 		NoExceptions();
 	}
 

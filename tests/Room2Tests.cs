@@ -89,9 +89,11 @@ public class CollectTests
 		Assert.Equal("2", Text("NextMoneyNo"));
 		Assert.Equal(1, Coins());
 		Tap("Btn_FirstRoom");
-		Assert.False(GameObject.FindGameObjectWithTag("Money").GetComponent<UISprite>().enabled);
+		Assert.Contains("hidden", Player.Tap("Money(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Money"));
 		Tap("Btn_NextRoom");
-		Assert.True(GameObject.FindGameObjectWithTag("Money").GetComponent<UISprite>().enabled);
+		Tap("Money(Clone)");
+		Assert.Equal(4, PlayerPrefs.GetInt("Money"));
 		Wait(12.5f);
 		Assert.Equal(0, Coins());
 		NoExceptions();

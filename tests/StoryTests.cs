@@ -53,6 +53,8 @@ public class StoryTests
 		Assert.Equal(2, PlayerPrefs.GetInt("NowLv"));
 		Assert.True(Obj("AllNoneActive") != null);
 		Assert.NotNull(Obj("LvUpBeforeBg(Clone)"));
+		Assert.Equal(0f, Get<UISprite>("LvUpBeforeWhiteFade(Clone)").color.a);
+		Assert.False(Gm.goLvUpEvoChara.activeSelf);
 		Wait(6f);
 		Assert.NotNull(Obj("Chara2(Clone)"));
 		Assert.Null(Obj("Chara1(Clone)"));

@@ -103,13 +103,13 @@ namespace UnityEngine
 			Call(mb, m, arg);
 			return true;
 		}
-		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg)
+		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg, bool require = true)
 		{
 			if (!go.activeInHierarchy) return;
 			bool any = false;
 			foreach (var mb in go.comps.OfType<MonoBehaviour>().ToList())
 				if (!mb.destroyed) any |= Message(mb, name, arg, hasArg);
-			if (!any) Debug.LogError("SendMessage " + name + " has no receiver!");
+			if (!any && require) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 		static void Broadcast(string name, object arg = null, bool hasArg = false)
 		{
@@ -280,15 +280,19 @@ namespace UnityEngine
 			for (int i = 0, n = (int)Math.Round(seconds * 30); i < n; i++) Step(1f / 30f);
 		}
 
-		// Sends OnClick to the active object of that name or path that has an enabled BoxCollider, and
-		// the frame runs on; returns why not, or null when it was sent.
+		// As NGUI, a tap reaches an enabled BoxCollider whose widget, if it has one, is shown.
+		public static bool Tappable(GameObject g) =>
+			g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled && !(g.GetComponent<UIWidget>() is UIWidget w && !w.enabled);
+
+		// Sends OnClick (no receiver needed) to the active object of that name or path that takes a tap,
+		// and the frame runs on; returns why not, or null when it was sent.
 		public static string Tap(string path)
 		{
 			var found = Objects().Where(g => g.activeInHierarchy && (PathOf(g) == path || PathOf(g).EndsWith("/" + path))).ToList();
 			if (found.Count == 0) return "no active object '" + path + "'";
-			var go = found.LastOrDefault(g => g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled);
-			if (go == null) return "'" + path + "' has no enabled BoxCollider";
-			Step(1f / 30f, () => SendMessage(go, "OnClick", null, false));
+			var go = found.LastOrDefault(Tappable);
+			if (go == null) return "'" + path + (found.Any(g => g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled) ? "' is hidden (its UIWidget is off)" : "' has no enabled BoxCollider");
+			Step(1f / 30f, () => SendMessage(go, "OnClick", null, false, false));
 			return null;
 		}
 		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused, true); FlushDestroys(); }
