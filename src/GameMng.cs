@@ -2543,6 +2543,7 @@ public class GameMng : GamePropertyMng
 				if ( 2 <= objArry.Length ) {
 					//必要なstr[0]... Story, [1]... 呼び出し方法, [2]... Lap
 					Destroy( goPopUpStory );
+					Destroy( goPopUpBgBlack );
 					Resources.UnloadUnusedAssets();
 
 					iGallreyPageNo = 1;
@@ -2561,13 +2562,14 @@ public class GameMng : GamePropertyMng
 					createPopUp( new string[] { "GalleryStory" } );
 				} else {
 					Destroy( goPopUpItemGet );
+					Destroy( goPopUpBgBlack );
 				}
 
-				Destroy( goPopUpBgBlack );
 				Resources.UnloadUnusedAssets();
 				break;
 			case "EDStory":
 				Destroy( goPopUpEDStory );
+				Destroy( goPopUpBgBlack );
 				Resources.UnloadUnusedAssets();
 
 				bEDinGallery = false;
@@ -2680,9 +2682,8 @@ public class GameMng : GamePropertyMng
 				break;
 		}
 
-		// This condition is always true, so the backdrop is destroyed for every pop-up, gallery
-		// ones included.
-		if ( strArrArg[0] != "Gallery" || strArrArg[0] != "GalleryStory" || strArrArg[0] != "GalleryEDIndex" ) {
+		// The backdrop is kept for gallery pop-ups: it stays behind the gallery screen shown next.
+		if ( strArrArg[0] != "Gallery" && strArrArg[0] != "GalleryStory" && strArrArg[0] != "GalleryEDIndex" ) {
 			Destroy( goPopUpBgBlack );
 			goPopUpBgBlack = null;
 			Resources.UnloadUnusedAssets();
@@ -2711,9 +2712,11 @@ public class GameMng : GamePropertyMng
 
 		//お金減らすところもここで
 		int iMoneyTmp;
-		// Money is charged even on resume with "0", so resuming a boost charges again.
-		iMoneyTmp = gcPP.iHaveMoney - iItemPrice;
-		updateHaveMoney( iMoneyTmp );
+		// Money is charged only for a purchase: a boost resumed with "0" was paid for already.
+		if ( strArrArg[0] != "0" ) {
+			iMoneyTmp = gcPP.iHaveMoney - iItemPrice;
+			updateHaveMoney( iMoneyTmp );
+		}
 	}
 
 	public void setItemUseEnd() {

@@ -33,7 +33,7 @@ public class StoryED : MonoBehaviour
         getObj();
 	}
 
-    void Start()
+    protected virtual void Start()
     {
         //バナー系を消す
         AdsManager.instance.ctrlShowBanner(1, false);
@@ -180,6 +180,9 @@ public class StoryED : MonoBehaviour
     protected void closeThisObj()
     {
         gcGm.setBgm("BGM4");
+        //Startで消したバナー系を戻す
+        AdsManager.instance.ctrlShowBanner(1, true);
+        AdsManager.instance.ctrlShowIcon(1, true);
         gcGm.closeStoryItemPopUp(new string[] { "EDStory" });
     }
 

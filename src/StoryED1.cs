@@ -17,8 +17,9 @@ public class StoryED1 : StoryED
     ""
     };
 	// Use this for initialization
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         twaWhite = goWhite.GetComponent<TweenAlpha>();
         //イベント用画像に
         goImg.SetActive(true);

@@ -13,8 +13,9 @@ public class StoryED2 : StoryED
 
     };
 	// Use this for initialization
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         twaWhite = goWhite.GetComponent<TweenAlpha>();
         //イベント用画像に
 

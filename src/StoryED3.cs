@@ -40,8 +40,9 @@ public class StoryED3 : StoryED
     private IEnumerator n_Coroutine;
 
 	// Use this for initialization
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         twaWhite = goWhite.GetComponent<TweenAlpha>();
         //イベント用画像に
         firstScene();

@@ -19,8 +19,9 @@ public class StoryPreED : StoryED
 };
 
 
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         gcPPMng = GameObject.FindWithTag("Manager").GetComponent<PPMng>();
 
         goED1 = goChoiceBtn.transform.FindChild("ED1").gameObject;

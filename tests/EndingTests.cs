@@ -17,6 +17,7 @@ public class EndingTests
 		Assert.Null(Obj("StoryBall(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Lv11Ball1"));
 		Assert.NotNull(Obj("PreEnd(Clone)"));
+		Assert.Contains("Ads: banner 1 hidden", Log);
 		Assert.Equal(1, PlayerPrefs.GetInt("NowEND"));
 		Tap("PreEnd(Clone)/Next");
 		Wait(0.9f);

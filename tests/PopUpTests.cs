@@ -29,6 +29,10 @@ public class PopUpTests
 		Assert.False(Gm.bItemUseFlg);
 		Assert.Null(Obj("ItemUseBg(Clone)"));
 		Assert.Equal("BGM2", Bgm());
+		Start(Room1 + "Money=150;Exp=1;ItemRestTime=300");
+		Assert.True(Gm.bItemUseFlg);
+		Tap("Btn_NextRoom");
+		Assert.Equal(150, PlayerPrefs.GetInt("Money"));
 		NoExceptions();
 	}
 
@@ -101,6 +105,7 @@ public class PopUpTests
 		Wait(0.1f);
 		Assert.Null(Obj("StoryLv05(Clone)"));
 		Assert.Equal("2/3", Text("PageLabel"));
+		Assert.Same(Gm.goPopUpBgBlack, Assert.Single(GameObject.FindGameObjectsWithTag("BgBlack")));
 		Tap("GalleryStory(Clone)/Left");
 		Tap("Btn1-1");
 		for (int i = 1; i <= 4; i++) Tap("StoryLv01(Clone)/Next");
@@ -139,6 +144,7 @@ public class PopUpTests
 		Assert.Null(Obj("Gallery(Clone)"));
 		Assert.Null(Obj("GalleryP2(Clone)"));
 		Assert.NotNull(Obj("GalleryIndex(Clone)"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("BgBlack"));
 		NoExceptions();
 	}
 
@@ -157,8 +163,10 @@ public class PopUpTests
 		Assert.Null(Obj("GalleryEDIndex(Clone)"));
 		Assert.NotNull(Obj("StoryED02(Clone)/Cancel"));
 		Tap("StoryED02(Clone)/Cancel");
+		Assert.Contains("Ads: banner 1 shown", Log);
 		Assert.Null(Obj("StoryED02(Clone)"));
 		Assert.NotNull(Obj("GalleryEDIndex(Clone)"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("BgBlack"));
 		NoExceptions();
 	}
 }

@@ -9,15 +9,17 @@ using static Game;
 public class RuleTests
 {
 	[Fact]
-	public void CsvReadsQuotedFieldsDoubledQuotesEmptyKeysAndDropsTheLastLine()
+	public void CsvReadsQuotedFieldsDoubledQuotesEmptyKeysWiderLinesAndTheLastLine()
 	{
-		var grid = MyCSVLoad.CSVLoad(new TextAsset { text = "1,plain\n,\"a, \"\"b\"\"\"\nEnd,x@y\nlast,dropped" });
+		var grid = MyCSVLoad.CSVLoad(new TextAsset { text = "1,plain\n,\"a, \"\"b\"\"\"\nEnd,x@y,note\nlast,kept" });
 		Assert.Equal(5, grid.GetLength(0));
 		Assert.Equal("1", grid[0, 0]);
 		Assert.Equal("", grid[1, 0]);
 		Assert.Equal("a, \"b\"", grid[1, 1]);
 		Assert.Equal("x\ny", MyCSVLoad._TextReplacement(grid[2, 1], '@'));
-		Assert.Null(grid[3, 0]);
+		Assert.Equal("note", grid[2, 2]);
+		Assert.Equal("kept", grid[3, 1]);
+		Assert.Null(MyCSVLoad.CSVLoad(new TextAsset { text = "1,a\n" })[1, 0]);
 		Assert.Equal("", MyCSVLoad._TextReplacement("", '@'));
 	}
 

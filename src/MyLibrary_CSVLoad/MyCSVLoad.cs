@@ -38,11 +38,10 @@ namespace MyLibrary_CSVLoad
 					{
 						string[] row = SplitCsvLine(lines[i]);
 						width = Mathf.Max(width,row.Length);
-						break;//width結果問題なし
 					}
 
 					string[,] outputGrid = new string[lines.Length+1, width];
-					for(int y=0;y<lines.Length-1;y++)
+					for(int y=0;y<lines.Length;y++)
 					{
 						string[] row = SplitCsvLine(lines[y]);
 						for(int x=0;x<row.Length;x++)
