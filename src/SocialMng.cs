@@ -18,15 +18,15 @@ public class SocialMng : MonoBehaviour {
     /// Counts down in seconds while the feast runs. A value equal to fBonusInitTime marks a bonus
     /// that has not been resumed.
     /// </summary>
-    private float fBonusStartTime;
+    private float fBonusRemainTime;
     /// <summary>
     /// Holds whole minutes left, as set by remainBonusTime.
     /// </summary>
-    private int	  iBonusRemainSeconds;
+    private int	  iBonusRemainMinutes;
     /// <summary>
     /// Holds the seconds left within the current minute, as set by remainBonusTime.
     /// </summary>
-    private int   iBonusRemainMinutes;
+    private int   iBonusRemainSeconds;
 
     //social UI
     private GameObject	goSocialBtn;
@@ -54,7 +54,7 @@ public class SocialMng : MonoBehaviour {
         long lNowTime = System.DateTime.Now.Ticks;
         // Ticks are 100-nanosecond units, so dividing by 10,000,000 gives whole seconds and drops
         // the fraction. For example, 15,000,000 ticks becomes 1 second.
-        long lSeconds = lNowTime / 10000000;  //刻度转换为单位 秒
+        long lSeconds = lNowTime / System.TimeSpan.TicksPerSecond;  //刻度转换为单位 秒
         // With lBonusTimeInterval at 3, the next bonus becomes available 10,800 seconds (3 × 3600)
         // after now.
         long lNextBonusTimeSeconds =
@@ -72,7 +72,7 @@ public class SocialMng : MonoBehaviour {
         System.DateTime dtNextBonusTime =
                     System.DateTime.FromBinary(
                         (System.Convert.ToInt64(
-                            PlayerPrefs.GetString("BonusEndTime")) * 10000000));
+                            PlayerPrefs.GetString("BonusEndTime")) * System.TimeSpan.TicksPerSecond));
         string sNextBonusTime = dtNextBonusTime.ToString("yyyy/MM/dd HH:mm");
 
         GameObject.Find("NextTime").GetComponent<UILabel>().text = sNextBonusTime;
@@ -93,7 +93,7 @@ public class SocialMng : MonoBehaviour {
         //如果 是初次，就设alarm
         closeSocialWindow();
         // Only a fresh bonus sets the next wait. A resumed remainder keeps the stored end time.
-        if (fBonusStartTime == fBonusInitTime)
+        if (fBonusRemainTime == fBonusInitTime)
             nextBonusTimeSet();
 
         gcGm.fFoodInterval = gcGm.fFoodAppearTimeItem;
@@ -112,11 +112,11 @@ public class SocialMng : MonoBehaviour {
         if (gcGm.bFoodFeaverFlg)
         {
             remainBonusTime();
-            if (fBonusStartTime <= 0)	//終了
+            if (fBonusRemainTime <= 0)	//終了
             {
                 gcGm.bFoodFeaverFlg = false;
                 // The timer is reset to the full length, so the next start counts as fresh.
-                fBonusStartTime		= fBonusInitTime;
+                fBonusRemainTime		= fBonusInitTime;
 
                 // Clearing the saved remainder stops remainBonusTimeJudge from resuming a bonus
                 // that has already finished.
@@ -139,10 +139,10 @@ public class SocialMng : MonoBehaviour {
     {
         if (gcGm.bFoodFeaverFlg)
         {
-            fBonusStartTime -= Time.deltaTime;  //秒単位に倒す
+            fBonusRemainTime -= Time.deltaTime;  //秒単位に倒す
             // For example, 75.4 seconds gives 1 minute here and 15 seconds below.
-            iBonusRemainSeconds = (int)(fBonusStartTime / 60);		//残り時間(分)を求める
-            iBonusRemainMinutes = (int)fBonusStartTime - iBonusRemainSeconds * 60;
+            iBonusRemainMinutes = (int)(fBonusRemainTime / 60);		//残り時間(分)を求める
+            iBonusRemainSeconds = (int)fBonusRemainTime - iBonusRemainMinutes * 60;
 
         }//if(bFoodFeaverFlg)
     }
@@ -155,9 +155,9 @@ public class SocialMng : MonoBehaviour {
     public void GPMNGPause()
     {
         //time pause
-        if (fBonusStartTime != fBonusInitTime && fBonusStartTime != 0)
+        if (fBonusRemainTime != fBonusInitTime && fBonusRemainTime != 0)
         {
-            PlayerPrefs.SetFloat("BonusRemainTime", fBonusStartTime);
+            PlayerPrefs.SetFloat("BonusRemainTime", fBonusRemainTime);
         }
     }
 
@@ -172,7 +172,7 @@ public class SocialMng : MonoBehaviour {
         if (PlayerPrefs.GetFloat("BonusRemainTime") > 0)
         {
             gcGm.bFoodFeaverFlg = true;
-            fBonusStartTime = PlayerPrefs.GetFloat("BonusRemainTime");
+            fBonusRemainTime = PlayerPrefs.GetFloat("BonusRemainTime");
 
             GetComponent<PPMng>().setPreBonusFlg(false);
 
@@ -186,7 +186,7 @@ public class SocialMng : MonoBehaviour {
         {
             // A visit without a saved remainder starts a fresh full-length bonus, which also sets
             // the next wait in bonusTimeStart.
-            fBonusStartTime = fBonusInitTime;
+            fBonusRemainTime = fBonusInitTime;
             GetComponent<PPMng>().setPreBonusFlg(false);
 
             if (GamePropertyMng.iScreenNo == 1) gcGm.nextScene();
@@ -198,7 +198,7 @@ public class SocialMng : MonoBehaviour {
         else
         {
             gcGm.bFoodFeaverFlg = false;
-            fBonusStartTime = fBonusInitTime;
+            fBonusRemainTime = fBonusInitTime;
 
             GetComponent<PPMng>().setPreBonusFlg(false);
         }
@@ -235,9 +235,9 @@ public class SocialMng : MonoBehaviour {
 
         goPopUpSocial = MyLibrary.MyMethod.setInstantiate(gcGm.strGameResPath + "PopUpSocial");
         MyLibrary.MyMethod.setParrent(ref goPopUpSocial, ref gcGm.goPanel4,
-            Vector3.one, new Vector3(0, 0, 0), "Under");
+            Vector3.one, Vector3.zero, "Under");
         gcGm.goPopUpBgBlack = MyLibrary.MyMethod.setInstantiate(gcGm.strGameResPath + "PopUpBgBlack");
-        MyLibrary.MyMethod.setParrent(ref gcGm.goPopUpBgBlack, ref gcGm.goPanel4, new Vector3(1, 1, 1),
+        MyLibrary.MyMethod.setParrent(ref gcGm.goPopUpBgBlack, ref gcGm.goPanel4, Vector3.one,
             Vector3.zero, "None");
 
         gcGm.goAllNoneActive.SetActive(false);                        //can touch other place
@@ -263,7 +263,7 @@ public class SocialMng : MonoBehaviour {
             System.DateTime dtNextBonusTime =
                 System.DateTime.FromBinary(  //得到下次开始的时间(ticks单位：年月日时分秒)
                         (System.Convert.ToInt64(
-                            PlayerPrefs.GetString("BonusEndTime")) * 10000000)); //@1秒 10000000ticks
+                            PlayerPrefs.GetString("BonusEndTime")) * System.TimeSpan.TicksPerSecond)); //@1秒 10000000ticks
             
             //1 minutes
             System.TimeSpan tsTimes = System.TimeSpan.FromMinutes(1);
@@ -298,7 +298,7 @@ public class SocialMng : MonoBehaviour {
                     // TotalHours is cast to int, so waits longer than 24 hours still show the full
                     // number of hours.
                     uilNextTimeLabel.text = "还有" + (int)tsSpan.TotalHours + "小时" +
-                                             (int)tsSpan.Minutes + "分" + (int)tsSpan.Seconds + "秒";
+                                             tsSpan.Minutes + "分" + tsSpan.Seconds + "秒";
 
                     
                     Invoke("weCanSocial", 1);//晚1秒再来一次
@@ -338,8 +338,8 @@ public class SocialMng : MonoBehaviour {
 
     private void displayBonusTime()
     {
-        if (iBonusRemainSeconds > 0) uilNextTimeLabel.text = "残り" + iBonusRemainSeconds + "分" + iBonusRemainMinutes + "秒";
-        else uilNextTimeLabel.text = "残り" + iBonusRemainMinutes + "秒";
+        if (iBonusRemainMinutes > 0) uilNextTimeLabel.text = "残り" + iBonusRemainMinutes + "分" + iBonusRemainSeconds + "秒";
+        else uilNextTimeLabel.text = "残り" + iBonusRemainSeconds + "秒";
     }
 
 
