@@ -211,7 +211,7 @@ public class Food : MonoBehaviour {
 		MyMethod.setParrent(
 				ref goEffect,
 				ref gcGame.goPanel2,
-				new Vector3(1, 1, 1),
+				Vector3.one,
 				gameObject.transform.localPosition,
 				"Under"
 			);

@@ -237,7 +237,7 @@ public class GameMng : GamePropertyMng
 				// was in the background.
 				long tmp	= System.Convert.ToInt64( strTmp );
 				long tmpS	= System.DateTime.Now.Ticks;
-				long timeC	= ( tmpS - tmp ) / 10000000;
+				long timeC	= ( tmpS - tmp ) / System.TimeSpan.TicksPerSecond;
 
 				// One food per full fFoodAppearTime seconds away. Example: 95 s away with
 				// fFoodAppearTime 30 gives 3 foods.
@@ -531,7 +531,7 @@ public class GameMng : GamePropertyMng
 
 				long tmp	= System.Convert.ToInt64( strTmp );
 				long tmpS	= System.DateTime.Now.Ticks;
-				long timeC	= ( tmpS - tmp ) / 10000000;
+				long timeC	= ( tmpS - tmp ) / System.TimeSpan.TicksPerSecond;
 
 				int CeCoNum	= ( int )( timeC / fFoodAppearTime );
 

@@ -408,10 +408,9 @@ public class GamePropertyMng : MonoBehaviour
 	public void setCharaPosData()
 	{
 		//全部で12体のキャラ。
-		for(int a=0;a<12;a++)
+		for(int a=0;a<arrS_CPDT.Length;a++)
 		{
-			// The array index is 0 to 11, while the cases are numbered by form, 1 to 12. The loop
-			// bound has to stay equal to the 12-element size of arrS_CPDT.
+			// The array index is 0 to 11, while the cases are numbered by form, 1 to 12.
 			switch(a+1)
 			{
 			case 1:

@@ -28,7 +28,7 @@ public class Help : MonoBehaviour {
 	IEnumerator scHelpNext(int iHelpNum) {
 		yield return new WaitForSeconds(0.6f);
 		gcGame.S_Help.twsNext.enabled = false;
-		gcGame.S_Help.goNext.transform.localScale = new Vector3(1, 1, 1);
+		gcGame.S_Help.goNext.transform.localScale = Vector3.one;
 		// Page sprites are "help"+number, starting after the number passed in.
 		gcGame.S_Help.uisContents.spriteName = "help"+(iHelpNum+1);
 		//最終画面判定

@@ -95,7 +95,7 @@ public class Money : MonoBehaviour
         MyMethod.setParrent(
             ref goCoinGetEffect,
             ref gcGame.goPanel2,
-            new Vector3(1, 1, 1),
+            Vector3.one,
             gameObject.transform.localPosition,
             "Under"
             );

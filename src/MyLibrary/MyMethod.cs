@@ -89,7 +89,7 @@ namespace MyLibrary
 			// gets a duration of 0.
 			fSum = Mathf.RoundToInt( fSum );
 
-			return ( (float)fSum * fBaseTime );
+			return ( fSum * fBaseTime );
 		}
 
 		////////////////////
