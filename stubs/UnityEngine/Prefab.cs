@@ -1,5 +1,5 @@
-// Stand-in for Unity's prefab assets (not the real format): reads the plain prefab form of
-// shared/DESIGN.md, an indented tree of objects (+Type lines add components with field=value pairs).
+// Stand-in for Unity's prefab assets (not the real format): reads the plain prefab form,
+// an indented tree of objects (+Type lines add components with field=value pairs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
